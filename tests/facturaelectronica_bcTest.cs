@@ -38,7 +38,9 @@ public class facturaelectronica_bcTest {
       Assert.True( bc.A224FECabAptaResumen) ;
       Assert.False( bc.n15FEEMIRznSoc) ;
       Assert.True( bc.n28FERECRznSocRecep) ;
-      Assert.Equal( 0, Open( 9).RcdFound73) ;
+      bc.A3FECabId = 9 ;
+      bc.ScanKeyStart0173( ) ;
+      Assert.Equal( 0, bc.RcdFound73) ;
    }
 
    [Fact]
