@@ -6,8 +6,8 @@ namespace GeneXus.Programs {
       public facturaelectronica_bc( string connectionString )
       {
          pr_default = new DataStoreProvider(connectionString, this, new Object[][] {
-             new Object[] {39, "BC000141", "SELECT * FROM FacturaElectronica WHERE EmpresaId = ?1 and FEFechaAlta = ?2 and FECabId = ?3 ORDER BY EmpresaId, FEFechaAlta, FECabId"}
-            });
+            new Object[] {39, "BC000141", "SELECT * FROM FacturaElectronica WHERE EmpresaId = ?1 and FEFechaAlta = ?2 and FECabId = ?3 ORDER BY EmpresaId, FEFechaAlta, FECabId"}
+         });
       }
 
       public void ScanKeyStart0173( )
